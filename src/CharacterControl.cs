@@ -579,6 +579,12 @@ public class CharacterControl : MonoBehaviour
 	//碰撞
 	void OnControllerColliderHit(ControllerColliderHit hit)
 	{
+		RoadAttribute attribute = hit.gameObject.GetComponent<RoadAttribute>();
+		if (attribute != null && !attribute.RoadMain.IsEnter)
+		{
+			attribute.RoadMain.IsEnter = true;
+			RoadEnter(attribute.RoadMain);
+		}
 	}
 	
 	public void RoadEnter(Road road)

@@ -205,13 +205,13 @@ public class PropManager : MonoBehaviour
 	}
 }
 /// <summary>
-/// Values 4-7 double as indices into PropKey and GamePropConfig, placed after the four power-up
-/// slots 0-3.
+/// The values are the power-ups' ids 0-3 (the order of the store's buy buttons), used as indices
+/// into PropKey and GamePropConfig.
 /// </summary>
 public enum PropType
 {
-	吸铁石 = 4,
-	保护罩 = 5,
-	火箭 = 6,
-	沙漏 = 7
+	吸铁石 = 0,
+	保护罩 = 2,
+	火箭 = 1,
+	沙漏 = 3
 }

@@ -1,0 +1,8 @@
+//where a junction lets the runner turn
+public enum AllowTurnDirection
+{
+	None,
+	Left,
+	Right,
+	Both
+}

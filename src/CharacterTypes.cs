@@ -1,0 +1,9 @@
+//the picker's characters; Boy is free, the others are bought
+public enum CharacterTypes
+{
+	Boy,
+	Girl,
+	Uncle,
+	Cat,
+	Robot
+}
