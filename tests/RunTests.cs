@@ -28,7 +28,7 @@ public class RunTests : GameTest
 		Assert.True(Control.IsAlive());
 		Play("wait 1.2\ntouch Barrier_Candy");
 		Assert.False(Control.IsAlive());
-		Assert.Equal("StandDead", Runner.animation.playing);
+		Assert.True(Runner.animation.IsPlaying("StandDead"));
 	}
 
 	[Fact]
@@ -129,7 +129,7 @@ public class RunTests : GameTest
 		Assert.Equal(nurses - 1, InScene<ColliderNurse>().Length);
 		Assert.Equal(1, Control.CurrentAttacks);
 		Assert.True(Control.IsAlive());
-		Assert.Equal("Attack", Runner.animation.playing);
+		Assert.True(Runner.animation.IsPlaying("Attack"));
 	}
 
 	[Fact]

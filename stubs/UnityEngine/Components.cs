@@ -119,8 +119,7 @@ namespace UnityEngine
 		public AnimationClip clip;
 		List<AnimationClip> m_Clips = new List<AnimationClip>();
 		[System.NonSerialized] Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
-		// The clip last played, for the host's and the tests' eyes.
-		public string playing;
+		string m_Playing;
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -154,18 +153,20 @@ namespace UnityEngine
 
 		public bool Play()
 		{
-			playing = clip == null ? null : clip.name;
+			m_Playing = clip == null ? null : clip.name;
 			return clip != null;
 		}
 
 		public bool Play(string animation)
 		{
-			playing = animation;
+			m_Playing = animation;
 			return GetClip(animation) != null;
 		}
 
+		public bool IsPlaying(string name) { return m_Playing == name; }
+
 		public void CrossFade(string animation) { Play(animation); }
 
-		public void Stop() { playing = null; }
+		public void Stop() { m_Playing = null; }
 	}
 }
