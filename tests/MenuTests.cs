@@ -83,7 +83,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PauseFreezesTheRunAndResumeGoesOn()
 	{
-		StartRun();
+		Program.Start();
+		// Pause stays off until the runner is on the road.
+		Play("click Button_PlayGame\nwait 1");
+		Assert.Equal("Button_Pause is disabled", Program.Command("click Button_Pause"));
+		Play("wait 2.5");
 		Play("click Button_Pause\nwait 1");
 		float meters = Control.CurrentMeters;
 		Play("wait 1");
