@@ -19,10 +19,9 @@ public class Coin : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (m_GameManager.Player != null)
+		// Only the player itself collects the coin.
+		if (m_GameManager.Player != null && other.gameObject == m_GameManager.Player)
 		{
-			// Any collider entering the trigger collects the coin for the player, not only the
-			// player itself.
 			m_GameManager.Player.GetComponent<CharacterControl>().EatCoin(CoinValue);
 			gameObject.SetActiveRecursively(false);
 		}
@@ -30,9 +29,10 @@ public class Coin : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Resets the coin onto its parent when it is re-enabled, because the magnet moves the
-		// parent.
+		// Resets the coin onto its parent when it is re-enabled, and stops the magnet's pull of
+		// its last use.
 		transform.localPosition = Vector3.zero;
+		m_IsNeedMove = false;
 	}
 
 	// Update is called once per frame

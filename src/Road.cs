@@ -337,11 +337,12 @@ public class Road : MonoBehaviour {
         List<GameObject> availableObjectList = GetAvailableObjectList(itemList);
         for (int j = 0; j < barrierCount && j < availableObjectList.Count; j++)
         {
-            // Points are recomputed each pass, but the exclusion list is a snapshot taken before
-            // this call. Two barriers of one kind can therefore land on the same point.
+            // Points are recomputed each pass, and each placed barrier's point joins the exclusion
+            // list, so two barriers of one kind never share a point.
             List<GameObject> barrierPoints = GetAvailablePoints(AllPoints, listBarrierPointList);
             if (barrierPoints.Count <= 0) { return ; }
             int barrierRandom = Random.Range(0, barrierPoints.Count);
+            listBarrierPointList.Add(barrierPoints[barrierRandom]);
             GameObject go = availableObjectList[j];
             go.SetActiveRecursively(true);
             go.transform.parent = barrierPoints[barrierRandom].transform;

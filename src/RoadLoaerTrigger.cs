@@ -14,10 +14,11 @@ public class RoadLoaerTrigger : MonoBehaviour
         m_RoadManager = GameObject.Find("RoadManager").GetComponent<RoadManager>();
 	}
 	/// <summary>
-	/// Any collider entering this trigger advances the road; there is no check on what entered.
+	/// Only the runner entering this trigger advances the road.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
     {
+        if (other.gameObject.GetComponent<CharacterControl>() == null) { return; }
         m_RoadManager.SetNextRoad();
 	}
 }

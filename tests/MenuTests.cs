@@ -39,6 +39,8 @@ public class MenuTests : GameTest
 	{
 		Store("PlayerCoin", 5);
 		StartRun();
+		// A barrier entering a coin's trigger collects nothing.
+		InScene<Coin>()[0].gameObject.SendMessage("OnTriggerEnter", InScene<ColliderBarrier>()[0].GetComponent<Collider>());
 		Play("touch Coin\ntouch Coin\nwait 1\ntouch Barrier\nwait 2");
 		int score = (int)Control.CurrentScores;
 		int meters = (int)Control.CurrentMeters;

@@ -68,6 +68,15 @@ public class RunTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1f, Manager.PlayerVarManager.AccelerVar.CurrentAccelerRate);
 		Assert.False(Control.IsInMagnetTime());
+		// Pulled coins laid again on recycled segments stay where they are laid.
+		Play("touch RoadLoader\ntouch RoadLoader\ntouch RoadLoader\ntouch RoadLoader\ntouch RoadLoader");
+		Coin[] coins = InScene<Coin>();
+		Vector3[] laid = new Vector3[coins.Length];
+		for (int i = 0; i < coins.Length; i++)
+			laid[i] = coins[i].transform.position;
+		Play("wait 0.2");
+		for (int i = 0; i < coins.Length; i++)
+			Assert.Equal(laid[i], coins[i].transform.position);
 		Play("touch Barrier");
 		Assert.False(Control.IsAlive());
 	}
@@ -79,6 +88,10 @@ public class RunTests : GameTest
 		Road straight = Segment("StraightRoad");
 		Road pole = Segment("PoleRoad");
 		RunTo(30);
+		// A barrier entering a loader's trigger advances nothing.
+		Vector3 laid = straight.transform.position;
+		InScene<RoadLoaerTrigger>()[0].gameObject.SendMessage("OnTriggerEnter", InScene<ColliderBarrier>()[0].GetComponent<Collider>());
+		Assert.Equal(laid, straight.transform.position);
 		Play("touch RoadLoader");
 		Assert.Equal(pole.transform.position + pole.transform.rotation * Vector3.forward * 40, straight.transform.position);
 		int items = 0;
