@@ -3,10 +3,6 @@ using UnityEngine;
 public class PropMagnet : MonoBehaviour
 {
 
-    public PropMagnet()
-    {
-    }
-
     void Start()
     {
     }

@@ -3,10 +3,6 @@ using UnityEngine;
 public class PropProtect : MonoBehaviour
 {
 
-    public PropProtect()
-    {
-    }
-
     void Start()
     {
     }

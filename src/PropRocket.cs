@@ -3,10 +3,6 @@ using UnityEngine;
 public class PropRocket : MonoBehaviour
 {
 
-    public PropRocket()
-    {
-    }
-
     void Start()
     {
     }

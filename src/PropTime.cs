@@ -3,10 +3,6 @@ using UnityEngine;
 public class PropTime : MonoBehaviour
 {
 
-    public PropTime()
-    {
-    }
-
     void Start()
     {
     }

@@ -6,7 +6,4 @@ public class RoadAttribute : MonoBehaviour
     /// Links this object back to the Road segment that owns it.
     /// </summary>
     public Road RoadMain;
-    public RoadAttribute()
-    {
-    }
 }

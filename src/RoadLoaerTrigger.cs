@@ -3,10 +3,6 @@ using UnityEngine;
 public class RoadLoaerTrigger : MonoBehaviour
 {
     RoadManager m_RoadManager;
-    public RoadLoaerTrigger()
-    {
-
-    }
 
 	// Use this for initialization
 	void Start ()
