@@ -28,7 +28,7 @@ public class CharacterControl : MonoBehaviour
 	CollisionFlags m_CollisionFlags;
 	
 	//当前道路
-	Road m_RoadManager;
+	Road m_CurrentRoad;
 
 	[HideInInspector]
 	public int CurrentCoins = 0;	//当前金币
@@ -252,10 +252,10 @@ public class CharacterControl : MonoBehaviour
 		{
 			m_CurrentSwipeDirection = FingerGestures.SwipeDirection.NONE;
 			//如果道路路口同时转向状态
-			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterReadyTurn && m_RoadManager != null)
+			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterReadyTurn && m_CurrentRoad != null)
 			{
-				if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Left
-				    || m_RoadManager.CanTurnDirection == AllowTurnDirection.Both)
+				if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Left
+				    || m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Both)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Left;
 				}
@@ -264,10 +264,10 @@ public class CharacterControl : MonoBehaviour
 		else if (m_CurrentSwipeDirection == FingerGestures.SwipeDirection.RIGHT)
 		{
 			m_CurrentSwipeDirection = FingerGestures.SwipeDirection.NONE;
-			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterReadyTurn && m_RoadManager != null)
+			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterReadyTurn && m_CurrentRoad != null)
 			{
-				if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Right
-				    || m_RoadManager.CanTurnDirection == AllowTurnDirection.Both)
+				if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Right
+				    || m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Both)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Right;
 				}
@@ -297,13 +297,13 @@ public class CharacterControl : MonoBehaviour
 			// later points by distance.
 			if (m_GameManager.PlayerVarManager.CornerVariable.CornerIndex == 0)
 			{
-				m_TargetPos = m_RoadManager.CornerRoadPoints[1].position - m_RoadManager.CornerRoadPoints[0].position;
+				m_TargetPos = m_CurrentRoad.CornerRoadPoints[1].position - m_CurrentRoad.CornerRoadPoints[0].position;
 				m_MoveDirection = m_TargetPos.normalized;	
 				m_GameManager.PlayerVarManager.CornerVariable.CornerIndex ++;
 			}
 			else
 			{
-				Vector3 pos = m_RoadManager.CornerRoadPoints[m_GameManager.PlayerVarManager.CornerVariable.CornerIndex].position;
+				Vector3 pos = m_CurrentRoad.CornerRoadPoints[m_GameManager.PlayerVarManager.CornerVariable.CornerIndex].position;
 				pos.y = m_Controller.transform.position.y;
 				m_TargetPos = pos - m_Controller.transform.position;
 				// The runner advances to the next point once within 3 units of it, or within 1
@@ -311,7 +311,7 @@ public class CharacterControl : MonoBehaviour
 				// CornerIndex must stay below CornerRoadPoints.Length.
 				int offset = 3;
 				//量距离。如果离下个点比较近，就到下个点了。不再量，直接下一个
-				if (m_GameManager.PlayerVarManager.CornerVariable.CornerIndex == m_RoadManager.CornerRoadPoints.Length - 2)
+				if (m_GameManager.PlayerVarManager.CornerVariable.CornerIndex == m_CurrentRoad.CornerRoadPoints.Length - 2)
 				{
 					offset = 1;
 				}
@@ -334,8 +334,8 @@ public class CharacterControl : MonoBehaviour
 			m_GameManager.PlayerVarManager.CornerVariable.NewCornerMoveDirection = Vector3.zero;
 			// The corner exit heading is the last segment of the corner path, and it replaces any
 			// blend still under way.
-			m_TargetPos = m_RoadManager.CornerRoadPoints[m_RoadManager.CornerRoadPoints.Length - 1].position-
-						m_RoadManager.CornerRoadPoints[m_RoadManager.CornerRoadPoints.Length - 2 ].position;
+			m_TargetPos = m_CurrentRoad.CornerRoadPoints[m_CurrentRoad.CornerRoadPoints.Length - 1].position-
+						m_CurrentRoad.CornerRoadPoints[m_CurrentRoad.CornerRoadPoints.Length - 2 ].position;
 			m_MoveDirection = m_TargetPos.normalized;
 		}
 		//平滑过度
@@ -364,9 +364,9 @@ public class CharacterControl : MonoBehaviour
 			m_GameManager.PlayerVarManager.TurnVar.IsEnterReadyTurn = false;
 			
 			//设置新方向
-			if (m_RoadManager != null && m_RoadManager.TurnRoadPoints.Length >=2 )
+			if (m_CurrentRoad != null && m_CurrentRoad.TurnRoadPoints.Length >=2 )
 			{
-				m_TargetPos = m_RoadManager.TurnRoadPoints[1].position - m_RoadManager.TurnRoadPoints[0].position;
+				m_TargetPos = m_CurrentRoad.TurnRoadPoints[1].position - m_CurrentRoad.TurnRoadPoints[0].position;
 				m_MoveDirection = m_TargetPos.normalized;
 			}
 		}
@@ -380,14 +380,14 @@ public class CharacterControl : MonoBehaviour
 			m_GameManager.PlayerVarManager.AccelerVar.CurrentAccelerRate = m_GameManager.PlayerVarManager.AccelerVar.AccelerRate;
 			
 			//转弯
-			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterTurn && m_RoadManager != null)
+			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterTurn && m_CurrentRoad != null)
 			{
-				if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Left)
+				if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Left)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Left;
 				}
-				else if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Right
-				         || m_RoadManager.CanTurnDirection == AllowTurnDirection.Both)
+				else if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Right
+				         || m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Both)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Right;
 				}
@@ -479,14 +479,14 @@ public class CharacterControl : MonoBehaviour
 			}
 
 			//转弯
-			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterTurn && m_RoadManager != null)
+			if (m_GameManager.PlayerVarManager.TurnVar.IsEnterTurn && m_CurrentRoad != null)
 			{
-				if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Left)
+				if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Left)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Left;
 				}
-				else if (m_RoadManager.CanTurnDirection == AllowTurnDirection.Right
-				         || m_RoadManager.CanTurnDirection == AllowTurnDirection.Both)
+				else if (m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Right
+				         || m_CurrentRoad.CanTurnDirection == AllowTurnDirection.Both)
 				{
 					m_GameManager.PlayerVarManager.TurnVar.CurrentTrunState = PlayerTurnState.Right;
 				}
@@ -589,11 +589,11 @@ public class CharacterControl : MonoBehaviour
 	
 	public void RoadEnter(Road road)
 	{
-		m_RoadManager = road;
+		m_CurrentRoad = road;
 		//设置前进方向
 		if(road.StartRoadPoints.Length >= 2)
 		{
-			Vector3 vecTemp = m_RoadManager.StartRoadPoints[1].position - m_RoadManager.StartRoadPoints[0].position;
+			Vector3 vecTemp = m_CurrentRoad.StartRoadPoints[1].position - m_CurrentRoad.StartRoadPoints[0].position;
 			m_MoveDirection = vecTemp.normalized;
 		}
 	}

@@ -23,40 +23,40 @@ public class PropBarrierCoins : MonoBehaviour {
     /// and return null, so callers must handle a null prefab.
     /// </summary>
     public GameObject GetBarrierItem(BarrierNames barrierNames) {
-        GameObject gameObject=null;
+        GameObject barrierGO=null;
         switch (barrierNames)
         {
             case BarrierNames.Barrier_Candy:
-                gameObject = Prefab_Candy;
+                barrierGO = Prefab_Candy;
                 break;
             case BarrierNames.Barrier_Cars:
-                gameObject = Prefab_Cars;
+                barrierGO = Prefab_Cars;
                 break;
             case BarrierNames.Barrier_Dog:
-                gameObject = Prefab_Dog;
+                barrierGO = Prefab_Dog;
                 break;
             case BarrierNames.Barrier_Fish:
-                gameObject = Prefab_Fish;
+                barrierGO = Prefab_Fish;
                 break;
             case BarrierNames.Barrier_Granny:
-                gameObject = Prefab_Wupo;
+                barrierGO = Prefab_Wupo;
                 break;
             case BarrierNames.Barrier_Left:
-                gameObject = Prefab_LeftBarrier;
+                barrierGO = Prefab_LeftBarrier;
                 break;
             case BarrierNames.Barrier_Police:
-                gameObject = Prefab_Polices;
+                barrierGO = Prefab_Polices;
                 break;
             case BarrierNames.Barrier_Right:
-                gameObject = Prefab_RightBarrier;
+                barrierGO = Prefab_RightBarrier;
                 break;
             case BarrierNames.Barrier_Sort:
-                gameObject = Prefab_Barrier;
+                barrierGO = Prefab_Barrier;
                 break;
             default:
                 break;
         }
-        return gameObject;
+        return barrierGO;
     }
     /// <summary>
     /// 获取道具预设体

@@ -50,7 +50,7 @@ public class Road : MonoBehaviour {
     public GameObject NursePoint;
     private List<int> m_NursePositionPointList = new List<int>();
     private List<GameObject> m_ObjectList = new List<GameObject>();
-    private List<GameObject> m_DetroyObjectList = new List<GameObject>();
+    private List<GameObject> m_DestroyObjectList = new List<GameObject>();
     private List<int> m_BarrierNum =new List<int>() { 0,1,2,3,4,5,6,7,8 };
     private GameManager m_GameManager;
 
@@ -170,9 +170,9 @@ public class Road : MonoBehaviour {
         for (int i = tempBarrier.Count; i > 0; i--)
         {
             int rindex = Random.Range(0, tempBarrier.Count);
-            int randPratiles = tempBarrier[rindex];
-            rnum.Add(randPratiles);
-            tempBarrier.Remove(randPratiles);
+            int randValue = tempBarrier[rindex];
+            rnum.Add(randValue);
+            tempBarrier.Remove(randValue);
         }
         return rnum;
     }
@@ -185,7 +185,7 @@ public class Road : MonoBehaviour {
     {
         IsEnter = false;
         // Pooled items are reparented and deactivated so GetAvailableObjectList can reuse them.
-        // Instantiated items in m_DetroyObjectList are destroyed instead.
+        // Instantiated items in m_DestroyObjectList are destroyed instead.
         foreach (GameObject obj in m_ObjectList)
         {
             if (obj != null)
@@ -194,14 +194,14 @@ public class Road : MonoBehaviour {
                 obj.SetActiveRecursively(false);
             }
         }
-        foreach (GameObject obj in m_DetroyObjectList)
+        foreach (GameObject obj in m_DestroyObjectList)
         {
             if (obj != null)
             {
                 GameObject.Destroy(obj);
             }
         }
-        m_DetroyObjectList.Clear();
+        m_DestroyObjectList.Clear();
         m_ObjectList.Clear();
         m_StandBarrierPointList.Clear();
         m_GoldPointList.Clear();
@@ -226,7 +226,7 @@ public class Road : MonoBehaviour {
             moveBarrier.transform.parent = MoveBarrierPoint.transform;
             moveBarrier.transform.localPosition = Vector3.zero;
             moveBarrier.transform.localRotation=Quaternion.Euler(Vector3.zero);
-            m_DetroyObjectList.Add(moveBarrier);
+            m_DestroyObjectList.Add(moveBarrier);
             m_MoveBarrierPointList.Add(MoveBarrierPoint);
             // A stored value of 0, or no key at all, means the guide for this barrier has not been
             // seen yet, so a NewPlayerGuide is attached.
@@ -315,7 +315,7 @@ public class Road : MonoBehaviour {
             propItemCreated.transform.localRotation = Quaternion.Euler(Vector3.zero);
             // Lifts the power-up one unit above its spawn point.
             propItemCreated.transform.localPosition = new Vector3(propItemCreated.transform.localPosition.x, propItemCreated.transform.localPosition.y + 1, propItemCreated.transform.localPosition.z);
-            m_DetroyObjectList.Add(propItemCreated);
+            m_DestroyObjectList.Add(propItemCreated);
             if (!m_PropPointList.Contains(propPoints[propRandom]))
             {
                 m_PropPointList.Add(propPoints[propRandom]);
@@ -409,14 +409,14 @@ public class Road : MonoBehaviour {
             int goldType = Random.Range(0, 2);
             // Lane offsets: 0 shifts the coin -1 on x, 1 keeps it centred, 2 shifts it +1. Coins
             // beside left or right barriers are forced to the opposite side.
-            int goldPratily = Random.Range(0, 3); //0 1 2
+            int goldLane = Random.Range(0, 3); //0 1 2
             if (m_LeftBarrierPointList.Contains(goldPoints[goldRandom]))
             {
-                goldPratily = 2;
+                goldLane = 2;
             }
             else if (m_RightBarrierPointList.Contains(goldPoints[goldRandom]))
             {
-                goldPratily = 0;
+                goldLane = 0;
             }
             // On forest segments a point with a glide barrier gets no coin. That pass is still
             // consumed, so fewer coins than goldCount may appear.
@@ -458,11 +458,11 @@ public class Road : MonoBehaviour {
             {
                 goldItem.transform.localPosition = new Vector3(goldItem.transform.localPosition.x, goldItem.transform.localPosition.y + 0.6f, goldItem.transform.localPosition.z);
             }
-            if (goldPratily == 0)
+            if (goldLane == 0)
             {
                 goldItem.transform.localPosition = new Vector3(goldItem.transform.localPosition.x - 1f, goldItem.transform.localPosition.y, goldItem.transform.localPosition.z);
             }
-            else if (goldPratily == 2)
+            else if (goldLane == 2)
             {
                 goldItem.transform.localPosition = new Vector3(goldItem.transform.localPosition.x + 1f, goldItem.transform.localPosition.y, goldItem.transform.localPosition.z);
             }
@@ -511,18 +511,18 @@ public class Road : MonoBehaviour {
     /// <summary>
     /// 从一个集合中除去一个集合中已经存在的GameObject
     /// </summary>
-    /// <param name="propPoints"></param>
+    /// <param name="usedPoints"></param>
     /// <returns></returns>
-    private List<GameObject> GetAvailablePoints(GameObject[] allPoints, List<GameObject> propPoints)
+    private List<GameObject> GetAvailablePoints(GameObject[] allPoints, List<GameObject> usedPoints)
     {
-        List<GameObject> propPointList = new List<GameObject>(allPoints);
-        for (int i = 0; i < propPoints.Count; i++)
+        List<GameObject> availablePoints = new List<GameObject>(allPoints);
+        for (int i = 0; i < usedPoints.Count; i++)
         {
             // Only the first matching entry is removed; points not found leave the list unchanged
             // because Remove(null) finds nothing.
-            GameObject obj = propPointList.Find(item => item.Equals(propPoints[i]));
-            propPointList.Remove(obj);
+            GameObject obj = availablePoints.Find(item => item.Equals(usedPoints[i]));
+            availablePoints.Remove(obj);
         }
-        return propPointList;
+        return availablePoints;
     }
 }
