@@ -593,8 +593,7 @@ public class CharacterControl : MonoBehaviour
 		//设置前进方向
 		if(road.StartRoadPoints.Length >= 2)
 		{
-			Vector3 vecTemp = m_CurrentRoad.StartRoadPoints[1].position - m_CurrentRoad.StartRoadPoints[0].position;
-			m_MoveDirection = vecTemp.normalized;
+			m_MoveDirection = (m_CurrentRoad.StartRoadPoints[1].position - m_CurrentRoad.StartRoadPoints[0].position).normalized;
 		}
 	}
 

@@ -481,10 +481,10 @@ public class GameGUIManager : MonoBehaviour {
 			// Levels 1 to 4 read Time at the same index. Level 5 reuses Time[4]. Any other level
 			// leaves the info text as it was.
 			if(timeLevel > 0 && timeLevel <= 4){
-				PropInfoText[propID].text = string.Concat(new object[]{GamePropConfig[propID].Info[0] , GamePropConfig[propID].Time[timeLevel] , " " , GamePropConfig[propID].Info[1]});
+				PropInfoText[propID].text = GamePropConfig[propID].Info[0] + GamePropConfig[propID].Time[timeLevel] + " " + GamePropConfig[propID].Info[1];
 			}
 			else if(timeLevel == 5){
-				PropInfoText[propID].text = string.Concat(new object[]{GamePropConfig[propID].Info[0] , GamePropConfig[propID].Time[4] , " " , GamePropConfig[propID].Info[1]});
+				PropInfoText[propID].text = GamePropConfig[propID].Info[0] + GamePropConfig[propID].Time[4] + " " + GamePropConfig[propID].Info[1];
 			}
 		}	
 	}
@@ -618,8 +618,7 @@ public class GameGUIManager : MonoBehaviour {
 	}
 	
 	public int GetCurrentSelectedPlayer(){
-		int target = int.Parse(Mathf.Abs(TargetPos/2).ToString());
-		return target;
+		return int.Parse(Mathf.Abs(TargetPos/2).ToString());
 	}
 	
 	public void CameraInit(){

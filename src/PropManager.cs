@@ -47,11 +47,11 @@ public class PropManager : MonoBehaviour
             }
             if (level < 5)
             {
-                m_GUIManager.SetNormalPropStatus(i, 0.2f * level, price.ToString(), level == 0 ? false : true, GamePropConfig);
+                m_GUIManager.SetNormalPropStatus(i, 0.2f * level, price.ToString(), level != 0, GamePropConfig);
             }
             else
             {
-                m_GUIManager.SetNormalPropStatus(i, 0.2f * level, "MAX", level == 0 ? false : true, GamePropConfig);
+                m_GUIManager.SetNormalPropStatus(i, 0.2f * level, "MAX", level != 0, GamePropConfig);
             }
         }
         // Ids 4-7 are the characters, which are bought once and have no level.
@@ -147,10 +147,8 @@ public class PropManager : MonoBehaviour
 	private List<Prop> GetPropsConfig (string xml) //接收C#的数据类型
     {
 		List<Prop> PropConfig = new List<Prop>();		
-		TextAsset textAsset = new TextAsset ();
-		
 		// Loads Resources/XML/<xml>; a missing asset leaves textAsset null and LoadXml throws.
-		textAsset = (TextAsset)Resources.Load ("XML/" + xml, typeof(TextAsset)); //加载xml文件在预设体中读取
+		TextAsset textAsset = (TextAsset)Resources.Load ("XML/" + xml, typeof(TextAsset)); //加载xml文件在预设体中读取
 		
 		XmlDocument xmlDoc = new XmlDocument ();
 		// A null resolver stops the document from loading external entities or DTDs.
@@ -164,12 +162,12 @@ public class PropManager : MonoBehaviour
         {
 			Prop prop = new Prop ();
             prop.Name = element.Attributes["name"].Value;
-            string[] temptime = element.Attributes["time"].Value.ToString().Split('|');
+            string[] temptime = element.Attributes["time"].Value.Split('|');
             prop.Time = new int[5];
             for (int j = 0; j < 5; j++) {
                 prop.Time[j] = int.Parse(temptime[j]);
             }
-            string[] tempprice = element.Attributes["price"].Value.ToString().Split('|');
+            string[] tempprice = element.Attributes["price"].Value.Split('|');
             prop.Price = new int[5];
             for (int j = 0; j < 5; j++)
             {
@@ -178,8 +176,8 @@ public class PropManager : MonoBehaviour
 
             prop.Info=new string[2];
 			
-			prop.Info[0]=element.Attributes["info0"].Value.ToString ();
-			prop.Info[1]=element.Attributes["info1"].Value.ToString ();
+			prop.Info[0]=element.Attributes["info0"].Value;
+			prop.Info[1]=element.Attributes["info1"].Value;
 		 		
 			PropConfig.Add (prop);
 		}
