@@ -46,8 +46,6 @@ namespace UnityEngine
 	public enum CollisionFlags
 	{
 		None = 0,
-		CollidedSides = 1,
-		CollidedAbove = 2,
 		CollidedBelow = 4
 	}
 
@@ -96,7 +94,6 @@ namespace UnityEngine
 	public enum WrapMode
 	{
 		Default = 0,
-		Once = 1,
 		Loop = 2,
 		ClampForever = 8
 	}
